@@ -1,0 +1,68 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+public class LevelLorder : MonoBehaviour
+{
+    public GameObject[] locks;
+    public Animator animator;
+    public AudioClip vectory;
+    public AudioClip reload;
+    [SerializeField]int sum = 0;
+    bool playOnce;
+    public GameObject winText;
+    void Start()
+    {
+        animator = GetComponent<Animator>();
+        locks= GameObject.FindGameObjectsWithTag("lock");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        sum = 0;
+        foreach (GameObject lk in locks)
+        {
+            if(lk.GetComponent<clock>().unclocked == true)
+            {
+                sum++;
+            }else {break;}
+        }
+        if(sum == locks.Length && playOnce== false)
+        {
+            
+            
+            StartCoroutine(LoadScence());
+            playOnce = true;
+        }
+        if(Input.GetKeyUp(KeyCode.R))
+        {
+            StartCoroutine(ReLoadScence( SceneManager.GetActiveScene().buildIndex));
+        }
+        if(Input.GetKeyUp(KeyCode.Q))
+        {
+            StartCoroutine(ReLoadScence( 0));
+        }
+    }
+    
+    IEnumerator LoadScence()
+    {
+        animator.SetTrigger("end");
+        yield return new WaitForSeconds(3f);
+        int nextScence = SceneManager.GetActiveScene().buildIndex + 1;
+        if(nextScence >= 4)
+        {
+            AudioSource.PlayClipAtPoint(vectory,transform.position);
+            winText.SetActive(true);
+        }
+        else  {SceneManager.LoadScene(nextScence); }
+        
+    }
+    IEnumerator ReLoadScence(int _index)
+    {
+        AudioSource.PlayClipAtPoint(reload,transform.position);
+        yield return new WaitForSeconds(0.5f);
+        
+        SceneManager.LoadScene(_index);  
+        
+    }
+}
