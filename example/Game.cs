@@ -25,14 +25,14 @@ public static class Game
 
     public static void Run(string line)
     {
-        var word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Append("").ToArray();
+        var word = (line + " ").Split(' ');
         float seconds = 1 / 3f;
         switch (word[0])
         {
             case "down":
             case "move":
                 Input.mouseButton |= word[0] == "down";
-                Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(float.Parse(word[1]), float.Parse(word[2])));
+                Input.mousePosition = Camera.main.WorldToScreenPoint(new(float.Parse(word[1]), float.Parse(word[2])));
                 break;
             case "up":
                 Input.mouseButton = false;
@@ -44,8 +44,8 @@ public static class Game
                 seconds = float.Parse(word[1]);
                 break;
             case "show":
-                Engine.objects.ForEach(o => Console.WriteLine($"{o.name}: at {F(o.transform.position.x)} {F(o.transform.position.y)}, rotation "
-                    + $"{F(o.transform.rotation.angle)}, scale {F(o.transform.localScale.x)}, {(o.activeSelf ? "shown" : "hidden")}"));
+                Engine.objects.ForEach(o => Console.WriteLine($"{o.name}: at {o.transform.position.x:0.##} {o.transform.position.y:0.##}, rotation "
+                    + $"{o.transform.rotation.angle:0.#;-0.#;0}, scale {o.transform.localScale.x:0.##}, {(o.activeSelf ? "shown" : "hidden")}"));
                 return;
         }
         for (int i = Math.Max(1, (int)MathF.Round(seconds * 60)); i > 0; i--)
@@ -54,13 +54,11 @@ public static class Game
         }
     }
 
-    static string F(float value) => (MathF.Round(value, 2) + 0f).ToString();
-
     static GameObject Make(string name, float x, float y, GameObject parent = null, bool collider = false)
     {
         var o = new GameObject(name);
         o.transform.parent = parent?.transform;
-        o.transform.localPosition = new Vector3(x, y);
+        o.transform.localPosition = new(x, y);
         if (collider)
         {
             o.AddComponent<BoxCollider2D>();
@@ -68,7 +66,7 @@ public static class Game
         return o;
     }
 
-    static AudioClip Clip(string name) => new AudioClip { name = name };
+    static AudioClip Clip(string name) => new() { name = name };
 
     static T Lock<T>(string name, float x) where T : clock, new()
     {
@@ -90,13 +88,12 @@ public static class Game
         k.keyPos = o.transform;
         k.keyImage = o;
         k.keyRadius = 0.3f;
-        k.clockLayer = 1 << 8;
+        k.clockLayer = new() { value = 1 << 8 };
         k.clickSound = Clip("click");
         k.dropSound = Clip("drop");
         return k;
     }
 
-    // The same level at every build index.
     static void Build(int index)
     {
         Console.WriteLine("scene " + index);
@@ -113,10 +110,8 @@ public static class Game
         red.lockCores = Enumerable.Range(0, 4).Select(i => Make("core " + i, 0, 0, red.gameObject)).ToArray();
         Array.ForEach(red.lockCores, core => core.SetActive(false));
         red.locker = Make("locker", 0, 2, red.gameObject);
-        var under = Key(4, 1, 2);
-        under.moveable = false;
-        under.GetComponent<SpriteRenderer>().maskInteraction = SpriteMaskInteraction.VisibleInsideMask;
-        red.keyUnder = under.gameObject;
+        red.keyUnder = Key(4, 1, 2).gameObject;
+        red.keyUnder.GetComponent<key>().moveable = false;
 
         var hearts = Make("hearts", 0, 0).AddComponent<move>();
         hearts.heartBlue = blue.gameObject;

@@ -8,8 +8,7 @@ public struct Scene
 
 public static class SceneManager
 {
-    public static Scene GetActiveScene() => new Scene { buildIndex = Engine.scene };
+    public static Scene GetActiveScene() => new() { buildIndex = Engine.scene };
 
-    // At the end of the frame, as in Unity.
     public static void LoadScene(int sceneBuildIndex) => Engine.load = sceneBuildIndex;
 }

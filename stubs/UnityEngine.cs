@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Complex = System.Numerics.Complex;
 
 namespace UnityEngine;
 
@@ -76,7 +77,6 @@ public class MonoBehaviour : Component
 public class BoxCollider2D : Component
 {
     public bool enabled = true;
-    public Vector2 size = new(1, 1);
 }
 
 public class Animator : Component
@@ -86,7 +86,7 @@ public class Animator : Component
     public void SetBool(string name, bool value) => parameters[name] = value;
 }
 
-public enum SpriteMaskInteraction { None, VisibleInsideMask }
+public enum SpriteMaskInteraction { None }
 
 public class SpriteRenderer : Component
 {
@@ -98,17 +98,16 @@ public class AudioClip : Object
 {
 }
 
-public class AudioSource : Component
+public static class AudioSource
 {
     // There is no sound device: the clip's name is printed.
     public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => Console.WriteLine("sound: " + clip.name);
 }
 
-public class Camera : Component
+public class Camera
 {
     public static Camera main = new();
 
-    // A pixel a unit.
     public Vector3 WorldToScreenPoint(Vector3 p) => p;
     public Vector3 ScreenToWorldPoint(Vector3 p) => p;
 }
@@ -117,7 +116,6 @@ public enum KeyCode { Q, R }
 
 public static class Input
 {
-    // Set by the start before a frame.
     public static Vector3 mousePosition;
     public static bool mouseButton;
     public static HashSet<KeyCode> keysUp = new();
@@ -128,19 +126,18 @@ public struct LayerMask
 {
     public int value;
     public static implicit operator int(LayerMask mask) => mask.value;
-    public static implicit operator LayerMask(int value) => new() { value = value };
 }
 
 public static class Physics2D
 {
-    // The last made first, as it is drawn on top.
+    // Unit boxes, scaled; the last made first.
     public static BoxCollider2D OverlapCircle(Vector2 p, float radius, int layerMask) => (
         from o in Enumerable.Reverse(Engine.objects)
         let box = o.GetComponent<BoxCollider2D>()
         where o.activeSelf && (layerMask >> o.layer & 1) == 1 && box is { enabled: true }
         let c = o.transform.position
-        let dx = Math.Max(Math.Abs(p.x - c.x) - box.size.x / 2, 0)
-        let dy = Math.Max(Math.Abs(p.y - c.y) - box.size.y / 2, 0)
+        let dx = Math.Max(Math.Abs(p.x - c.x) - o.transform.localScale.x / 2, 0)
+        let dy = Math.Max(Math.Abs(p.y - c.y) - o.transform.localScale.y / 2, 0)
         where dx * dx + dy * dy <= radius * radius
         select box).FirstOrDefault();
 }
@@ -159,13 +156,12 @@ public struct Vector3(float x, float y, float z = 0)
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
 
-    // In the plane: the direction turns the shorter way, the length changes evenly.
+    // In the plane.
     public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
     {
-        float from = MathF.Atan2(a.y, a.x), turn = MathF.Atan2(b.y, b.x) - from, length = MathF.Sqrt(a.x * a.x + a.y * a.y);
-        float angle = from + (turn - MathF.Round(turn / MathF.Tau) * MathF.Tau) * t;
-        length += (MathF.Sqrt(b.x * b.x + b.y * b.y) - length) * t;
-        return new(MathF.Cos(angle) * length, MathF.Sin(angle) * length);
+        Complex from = new(a.x, a.y), to = new(b.x, b.y);
+        var c = Complex.FromPolarCoordinates(from.Magnitude + (to.Magnitude - from.Magnitude) * t, from.Phase + (to / from).Phase * t);
+        return new((float)c.Real, (float)c.Imaginary);
     }
 }
 
@@ -180,13 +176,12 @@ public struct Quaternion
         new() { angle = a.angle + (((b.angle - a.angle) % 360 + 540) % 360 - 180) * t };
 }
 
+// Editor drawing: the stand-in draws nothing.
 public struct Color
 {
-    public float r, g, b, a;
-    public static Color red = new() { r = 1, a = 1 };
+    public static Color red;
 }
 
-// Editor drawing: the stand-in draws nothing.
 public static class Gizmos
 {
     public static Color color;
@@ -254,7 +249,6 @@ public static class Engine
             (load, scene) = (null, index);
             objects.Clear();
             routines.Clear();
-            started.Clear();
             pressed.Clear();
             build(index);
         }

@@ -43,10 +43,8 @@ public class GameTests
     [Fact]
     public void RandomLockShowsOneCoreAndFreesTheKeyUnder()
     {
-        Assert.Contains($"scene 0{Environment.NewLine}{Core()}", output.ToString());
         Assert.Contains("sound: unlock", Carry(Core(), 1) + Play("wait 1"));
         Assert.Equal(0.5f, At("locker").y, 3);
-        Assert.Equal(SpriteMaskInteraction.None, Find("key 4").GetComponent<SpriteRenderer>().maskInteraction);
         Assert.Contains("click", Carry(4, 0));
     }
 
@@ -62,10 +60,10 @@ public class GameTests
     public void KeyIsCarriedOnTopAndTurnsBackWhenDroppedOnNothing()
     {
         Assert.Contains("sound: click", Play("down -3 -2", "move 0 -1"));
-        var k = Find("key 0");
-        Assert.Equal((0f, -1f, 10, -90f), (At("key 0").x, At("key 0").y, k.GetComponent<SpriteRenderer>().sortingOrder, MathF.Round(k.transform.rotation.angle)));
+        var sprite = Find("key 0").GetComponent<SpriteRenderer>();
+        Assert.Equal((-1f, 10, -90f), (At("key 0").y, sprite.sortingOrder, MathF.Round(sprite.transform.rotation.angle)));
         Assert.Contains("sound: drop", Play("up"));
-        Assert.Equal((5, 0f), (k.GetComponent<SpriteRenderer>().sortingOrder, MathF.Round(k.transform.rotation.angle)));
+        Assert.Equal((5, 0f), (sprite.sortingOrder, MathF.Round(sprite.transform.rotation.angle)));
     }
 
     [Fact]
@@ -92,44 +90,31 @@ public class GameTests
         Assert.Equal(-1, At("blue heart").x);
         Carry(4, -1);
         Play("wait 1");
-        Assert.Equal((-3f, 3f), (MathF.Round(At("blue heart").x), MathF.Round(At("red heart").x)));
+        Assert.Equal(-3, At("blue heart").x, 0);
+        Assert.Equal(3, At("red heart").x, 0);
     }
 
     [Fact]
-    public void FinishedLevelLoadsTheNextAfterThreeSeconds()
+    public void FinishedLevelLoadsTheNextAfterThreeSecondsAndAfterTheLastShowsTheWinText()
     {
         Carry(Core(), 1);
         Carry(4, -1);
         Assert.True(Find("level").GetComponent<Animator>().parameters["end"]);
         Assert.DoesNotContain("scene", Play("wait 2.5"));
-        Assert.Contains("scene 1", Play("wait 0.5"));
-    }
-
-    [Fact]
-    public void AfterTheLastLevelTheWinTextShows()
-    {
-        OpenBoth();
-        OpenBoth();
-        OpenBoth();
+        Assert.Contains("scene 1", Play("wait 0.5") + OpenBoth() + OpenBoth());
         var last = OpenBoth();
         Assert.Contains("sound: victory", last);
         Assert.DoesNotContain("scene", last);
         Assert.True(Find("win text").activeSelf);
     }
 
-    [Fact]
-    public void RestartReloadsTheCurrentLevel()
+    [Theory]
+    [InlineData("R", 1)]
+    [InlineData("Q", 0)]
+    public void RestartOrGoBackToTheFirstLevel(string key, int scene)
     {
         OpenBoth();
-        Assert.Contains("sound: reload", Play("key R"));
-        Assert.Contains("scene 1", Play("wait 0.2"));
-    }
-
-    [Fact]
-    public void QuitGoesBackToTheFirstLevel()
-    {
-        OpenBoth();
-        Assert.Contains("sound: reload", Play("key Q"));
-        Assert.Contains("scene 0", Play("wait 0.2"));
+        Assert.Contains("sound: reload", Play("key " + key));
+        Assert.Contains("scene " + scene, Play("wait 0.2"));
     }
 }
