@@ -19,6 +19,7 @@ public static class Game
     public static void Start()
     {
         Engine.build = Build;
+        Input.mouseButton = false;
         SceneManager.LoadScene(0);
         Run("wait 0.1");
     }
