@@ -249,6 +249,7 @@ public static class Engine
             (load, scene) = (null, index);
             objects.Clear();
             routines.Clear();
+            started.Clear();
             pressed.Clear();
             build(index);
         }
