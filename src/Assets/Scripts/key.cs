@@ -14,7 +14,7 @@ public class key : MonoBehaviour
         Animator animator;
         public GameObject keyImage;
 
-        Quaternion origonRotation;
+        Quaternion originRotation;
         public bool moveable = true;
         Quaternion targetRotation;
 
@@ -22,8 +22,8 @@ public class key : MonoBehaviour
         void Start()
         {
             animator = GetComponent<Animator>();
-            origonRotation = Quaternion.Euler(0,0,transform.rotation.eulerAngles.z);
-            targetRotation = origonRotation;
+            originRotation = Quaternion.Euler(0,0,transform.rotation.eulerAngles.z);
+            targetRotation = originRotation;
             box2D = GetComponent<BoxCollider2D>();
             if(moveable == false)
             {
@@ -71,7 +71,7 @@ public class key : MonoBehaviour
             }else 
             {
                 AudioSource.PlayClipAtPoint(dropSound,transform.position);
-                targetRotation = origonRotation;
+                targetRotation = originRotation;
             }
             animator.SetBool("wave" ,true);    
         }
