@@ -31,33 +31,33 @@ public class LevelLorder : MonoBehaviour
         {
             
             
-            StartCoroutine(LoadScence());
+            StartCoroutine(LoadNextScene());
             playOnce = true;
         }
         if(Input.GetKeyUp(KeyCode.R))
         {
-            StartCoroutine(ReLoadScence( SceneManager.GetActiveScene().buildIndex));
+            StartCoroutine(ReloadScene( SceneManager.GetActiveScene().buildIndex));
         }
         if(Input.GetKeyUp(KeyCode.Q))
         {
-            StartCoroutine(ReLoadScence( 0));
+            StartCoroutine(ReloadScene( 0));
         }
     }
     
-    IEnumerator LoadScence()
+    IEnumerator LoadNextScene()
     {
         animator.SetTrigger("end");
         yield return new WaitForSeconds(3f);
-        int nextScence = SceneManager.GetActiveScene().buildIndex + 1;
-        if(nextScence >= 4)
+        int nextScene = SceneManager.GetActiveScene().buildIndex + 1;
+        if(nextScene >= 4)
         {
             AudioSource.PlayClipAtPoint(vectory,transform.position);
             winText.SetActive(true);
         }
-        else  {SceneManager.LoadScene(nextScence); }
+        else  {SceneManager.LoadScene(nextScene); }
         
     }
-    IEnumerator ReLoadScence(int _index)
+    IEnumerator ReloadScene(int _index)
     {
         AudioSource.PlayClipAtPoint(reload,transform.position);
         yield return new WaitForSeconds(0.5f);
