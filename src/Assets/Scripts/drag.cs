@@ -16,9 +16,7 @@ public class drag : MonoBehaviour
     {
         if(mouseDrag)
         {
-            Vector2 objectPosition = Camera.main.WorldToScreenPoint(transform.position);
-            Vector2  Distance = new Vector3(Input.mousePosition.x,Input.mousePosition.y);
-            var mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Distance) + offset;
+            var mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
             transform.position = mousePos;
             
         }
@@ -26,7 +24,7 @@ public class drag : MonoBehaviour
     private void OnMouseDown() {
         AudioSource.PlayClipAtPoint(clickSound,transform.position);
         mouseDrag =true;
-        offset = transform.position - Camera.main.ScreenToWorldPoint(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
+        offset = transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
     }
     private void OnMouseUp() {

@@ -37,9 +37,7 @@ public class key : MonoBehaviour
         {
             if(mouseDrag)
             {
-                Vector2 objectPosition = Camera.main.WorldToScreenPoint(transform.position);
-                Vector2  Distance = new Vector3(Input.mousePosition.x,Input.mousePosition.y);
-                var mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Distance) + offset;
+                var mousePos = (Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
                 transform.position = mousePos;
                 
             }
@@ -56,7 +54,7 @@ public class key : MonoBehaviour
             AudioSource.PlayClipAtPoint(clickSound,transform.position);
             Debug.Log("mouse down");
             mouseDrag =true;
-            offset = transform.position - Camera.main.ScreenToWorldPoint(new Vector2(Input.mousePosition.x,Input.mousePosition.y));
+            offset = transform.position - Camera.main.ScreenToWorldPoint(Input.mousePosition);
             animator.SetBool("wave",false);
             targetRotation = Quaternion.Euler(0,0,-90);
 
