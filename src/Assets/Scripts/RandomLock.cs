@@ -10,7 +10,7 @@ public class RandomLock : clock
     // Start is called before the first frame update
     void Start()
     {
-        lockID = Random.Range(0,4);
+        lockID = Random.Range(0,lockCores.Length);
         
         Debug.Log(lockID);
         lockCores[lockID].SetActive(true);
